@@ -62,15 +62,15 @@ public class bassdetector : MonoBehaviour
             }
             for (int j = 0; j < sampleCount; j++)
             {
-                // Each bin is weighted by its index plus one, and the running value is divided by
+                // Each bin is weighted by its index plus one; the band's sum is divided once by
                 // the total bins read so far.
                 avarage += _sample[count] * (count + 1);
                 count++;
-                avarage /= count;
-
-                // Scaled by 10; bomblauncher and cubejump compare or scale against these values.
-                _freqBand[i] = avarage * 10;
             }
+            avarage /= count;
+
+            // Scaled by 10; bomblauncher and cubejump compare or scale against these values.
+            _freqBand[i] = avarage * 10;
 
         }
     }
