@@ -16,8 +16,8 @@ public class riepa_rote : MonoBehaviour
     }
     private void FixedUpdate()
     {
-        // Adds the step, then multiplies the whole angle by 5; for example 10 degrees becomes 55.
-        transform.eulerAngles = new Vector3(0, 0, (transform.eulerAngles.z + _changedir*(1f))*(5f));
+        // Adds the step of 5 degrees to the angle.
+        transform.eulerAngles = new Vector3(0, 0, transform.eulerAngles.z + _changedir*(1f)*(5f));
     }
     private void OnCollisionEnter2D(Collision2D other)
     {
