@@ -33,7 +33,7 @@ public class Bulets : MonoBehaviour
     /// </summary>
     public GameObject getpooledobject()
     {
-        for (int i = 0; i < _pooledamount; i++)
+        for (int i = 0; i < _pooledobjects.Count; i++)
         {
             if (!(_pooledobjects[i].activeInHierarchy))
             {
