@@ -13,6 +13,8 @@ public class emotions : MonoBehaviour
     /// Shared mood flag: Rain sets 1, Bombexplode sets -1, and the timer puts it back to 0.
     /// </summary>
     public static float _triger;
+    // The mood whose timer runs: a new mood restarts the timer once, not every frame.
+    private float _shown;
     // Start is called before the first frame update
     void Start()
     {
@@ -29,13 +31,14 @@ public class emotions : MonoBehaviour
         if (_triger == -1)
         {
             transform.GetComponent<SpriteRenderer>().sprite = _emotion[1];
-            StartCoroutine(_timer(emotiontimer));
+            if (_shown != _triger) { StopAllCoroutines(); StartCoroutine(_timer(emotiontimer)); }
         }
         if (_triger == 1)
         {
             transform.GetComponent<SpriteRenderer>().sprite = _emotion[2];
-            StartCoroutine(_timer(emotiontimer));
+            if (_shown != _triger) { StopAllCoroutines(); StartCoroutine(_timer(emotiontimer)); }
         }
+        _shown = _triger;
     }
 
     /// <summary>

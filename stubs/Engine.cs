@@ -10,7 +10,7 @@ public static class Engine
     /// <summary>The loaded objects; a new GameObject joins it, and clearing it unloads the scene.</summary>
     public static readonly List<GameObject> scene = new();
     static float time;
-    static readonly List<(MonoBehaviour owner, IEnumerator routine, float due)> coroutines = new();
+    internal static readonly List<(MonoBehaviour owner, IEnumerator routine, float due)> coroutines = new();
 
     /// <summary>One frame: Awake, Start, FixedUpdate, Update, then the coroutines that are due.</summary>
     public static void Frame(float deltaTime)

@@ -83,6 +83,7 @@ public class MonoBehaviour : Component
 {
     internal bool awoken, started;
     public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
+    public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
     /// <summary>Copies the object and its scripts, field values included, into the scene.</summary>
     public static GameObject Instantiate(GameObject original)
     {

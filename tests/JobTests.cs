@@ -85,11 +85,12 @@ public class JobTests
         Beat(s, 6);
         Assert.Equal(5, Active("Bomb(Clone)").Length);
         Assert.Equal(6, Active("Rain(Clone)").Length);
-        var bomb = Active("Bomb(Clone)")[2];
-        bomb.SetActive(false);
+        // A free object is handed out again, a grown one too.
+        var freed = new[] { Active("Bomb(Clone)")[2], Active("Rain(Clone)")[5] };
+        foreach (var g in freed) g.SetActive(false);
         Engine.Frame(Step);
-        Assert.True(bomb.activeInHierarchy);
-        Assert.Equal(5, Engine.scene.Count(g => g.name == "Bomb(Clone)"));
+        Assert.All(freed, g => Assert.True(g.activeInHierarchy));
+        Assert.Equal((5, 6), (Engine.scene.Count(g => g.name == "Bomb(Clone)"), Engine.scene.Count(g => g.name == "Rain(Clone)")));
     }
 
     [Fact]
@@ -171,7 +172,7 @@ public class JobTests
         Engine.Frame(Step);
         Assert.Equal("happy", s.face.sprite.name);
         emotions._triger = -1;
-        for (int i = 0; i < 4; i++) Engine.Frame(Step);
+        for (int i = 0; i < 5; i++) Engine.Frame(Step);
         Assert.Equal("hurt", s.face.sprite.name);
         Engine.Frame(Step);
         Assert.Equal("neutral", s.face.sprite.name);
