@@ -17,7 +17,7 @@ public class riepa_rote : MonoBehaviour
     private void FixedUpdate()
     {
         // Adds the step of 5 degrees to the angle.
-        transform.eulerAngles = new Vector3(0, 0, transform.eulerAngles.z + _changedir*(1f)*(5f));
+        transform.eulerAngles = new Vector3(0, 0, transform.eulerAngles.z + _changedir * 5f);
     }
     private void OnCollisionEnter2D(Collision2D other)
     {
