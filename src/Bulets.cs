@@ -35,7 +35,7 @@ public class Bulets : MonoBehaviour
     {
         for (int i = 0; i < _pooledobjects.Count; i++)
         {
-            if (!(_pooledobjects[i].activeInHierarchy))
+            if (!_pooledobjects[i].activeInHierarchy)
             {
                 return _pooledobjects[i];
             }
